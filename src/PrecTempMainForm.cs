@@ -7,6 +7,7 @@ using ZedGraph;
 using System.IO.Ports;
 using System.Threading;
 using System.IO;
+using Label = System.Windows.Forms.Label;
 
 
 namespace PrecTempNS
@@ -603,7 +604,7 @@ namespace PrecTempNS
                     do
                     {
                     } while (DateTime.Now.Ticks < T1 + 50000);  // Wait 5 msec
-                    string S = USBModule.ReadExisting();
+                    string S = USBModule.BytesToRead > 0 ? USBModule.ReadExisting() : null;
                     if (S != null)
                         if (S.Length > 4)
                             if (S.Substring(0, 4) == "MPTU")
@@ -697,9 +698,10 @@ namespace PrecTempNS
             {
                 try
                 {
-                    // The write is asynchronous and its result is never awaited. Errors are
-                    // ignored.
-                    IAsyncResult AR = USBModule.BaseStream.BeginWrite(B, 0, B.Length, null, null);
+                    // Under Mono the serial stream's BeginWrite takes no new write until the last
+                    // one is ended, so the write is plain and each command goes out in order.
+                    // Errors are ignored.
+                    USBModule.Write(B, 0, B.Length);
                 }
                 catch { }
             }
