@@ -55,6 +55,7 @@ namespace PrecTempNS
 
             WatchDog.Interval = 500;
             WatchDog.Tick += new System.EventHandler(WatchDog_Tick);
+            WatchDog.Enabled = true;
 
             #region Hardwired heater control and feedback - test mode only
             if (SerialNo == 2014002)

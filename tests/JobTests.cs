@@ -277,6 +277,18 @@ namespace PrecisionTemp.Tests
         }
 
         [Fact]
+        public void Job17_WatchdogResetsASilentUnit()
+        {
+            using (var rig = new Rig(0))
+            {
+                rig.Open();
+                Assert.DoesNotContain("WDT event @", rig.Get<TextBox>("EventLog").Text);
+                Rig.Pump(10000);
+                Assert.Contains("WDT event @", rig.Get<TextBox>("EventLog").Text);
+            }
+        }
+
+        [Fact]
         public void Job19_CloseSavesAndTellsTheUnit()
         {
             using (var rig = new Rig(2014001))
