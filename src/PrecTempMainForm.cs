@@ -66,7 +66,6 @@ namespace PrecTempNS
                 Heating.Visible = true;
             }
             #endregion
-            LoadLocations();
         }
 
         private void LoadLocations()
@@ -291,6 +290,7 @@ namespace PrecTempNS
                 TempGrid[7, i].Style.BackColor = Z.GraphPane.CurveList[i].Color;
             }
             TempGrid[7, 1].Value = "(Yellow)"; // cosmetic - obscure
+            LoadLocations();
 
             // write in known channel content labels
             if (SerialNo == 2012001)

@@ -13,8 +13,9 @@ namespace PrecisionTemp.Tests
     /// <summary>One test a job of shared/JOBS.md; all in one class, so they run one at a time.</summary>
     public class JobTests
     {
-        // The conversion of units from 2013003 on
+        // The conversion of units from 2013003 on, and of unit 2013002
         static double Poly(double x) => -1.028547E-14 * x * x * x * x - 2.833418E-11 * x * x * x + 2.935988E-07 * x * x - 0.01006307 * x + 50.89545;
+        static double Poly2013002(double x) => -1.029E-14 * x * x * x * x - 2.833418E-11 * x * x * x + 2.9359876552E-07 * x * x - 0.0100630725698 * x + 50.89545;
 
         [Fact]
         public void Job01_StartsWithoutUnitInSimulationMode()
@@ -63,6 +64,19 @@ namespace PrecisionTemp.Tests
                 var points = rig.Get<ZedGraphControl>("Z").GraphPane.CurveList[1].Points;
                 Assert.True(points.Count > 2);
                 Assert.Equal(1.5 * Poly(2000) - 2, points[points.Count - 1].Y, 6);
+            }
+        }
+
+        [Fact]
+        public void Job05_OlderUnitTakesItsCalibrationFromTheEmbeddedFile()
+        {
+            using (var rig = new Rig(2013002))
+            {
+                rig.Codes(1500, 1500, 1500, 1500, 1500, 1500, 1500, 3500);
+                rig.Open();
+                Assert.Equal(Poly2013002(1500).ToString("0.00"), rig.Cell(2, 0));
+                Assert.Equal(Poly2013002(3500).ToString("0.00"), rig.Cell(2, 7));
+                Assert.DoesNotContain("0C", rig.Log);
             }
         }
 
@@ -257,6 +271,23 @@ namespace PrecisionTemp.Tests
                 Rig.Pump(1500);
                 double rh = double.Parse(rig.Get<TextBox>("RHIndicator").Text.Split('\n')[1].TrimEnd('%', '\r'));
                 Assert.InRange(rh, 50, 99);
+            }
+        }
+
+        [Fact]
+        public void Job15_HumidityRigSwapsChannels2And3AndComputesHumidity()
+        {
+            using (var rig = new Rig(2012001))
+            {
+                // Ch2 (dry) and Ch4 equal, so row 3 (wet bulb, fed by Ch4) equals row 2
+                rig.Codes(1500, 2000, 2500, 2000, 1500, 1500, 1500, 1500);
+                rig.Open();
+                Assert.Equal("T2 Wet Bulb", rig.Cell(1, 2));
+                Assert.Equal(rig.Cell(2, 1), rig.Cell(2, 2));
+                Assert.NotEqual(rig.Cell(2, 1), rig.Cell(2, 3));
+                Assert.Equal("100.0", rig.Cell(2, 4));
+                double t = double.Parse(rig.Cell(2, 1)); // saturated: mg/L is the whole water content at T2 dry
+                Assert.Equal((3.3564E-06 * t * t * t * t + 8.58412E-05 * t * t * t + 0.0124591816 * t * t + 0.3082618495 * t + 4.9871944443).ToString("0.0"), rig.Cell(2, 5));
             }
         }
 
