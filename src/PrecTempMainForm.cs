@@ -30,6 +30,7 @@ namespace PrecTempNS
             // only required for the PICO device - Rx event is a function call
             // otherwise data reception is in the main polling timer
             PICOBox.DataReceived += new SerialDataReceivedEventHandler(PICOBox_DataReceived);
+            SetUpPICO();
 
             // The array length sets the number of grid rows and the refresh range. Slots 8 and 9
             // exist only for the two PICO channels that UpdateChannel writes.

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
 using PrecTempNS;
@@ -316,6 +318,48 @@ namespace PrecisionTemp.Tests
                 Assert.DoesNotContain("WDT event @", rig.Get<TextBox>("EventLog").Text);
                 Rig.Pump(10000);
                 Assert.Contains("WDT event @", rig.Get<TextBox>("EventLog").Text);
+            }
+        }
+
+        [Fact]
+        public void Job18_PT104ReferenceProbes()
+        {
+            using (var rig = new Rig(2014001))
+            {
+                rig.Start("pt104", Rig.PICOLink, 100, 110);
+                // Mono never raises DataReceived: the test does that host's part, from the start of
+                // the constructor on, whenever bytes wait on the PT-104's port.
+                var form = (PrecTempMainForm)FormatterServices.GetUninitializedObject(typeof(PrecTempMainForm));
+                var port = typeof(PrecTempMainForm).GetField("PICOBox", BindingFlags.NonPublic | BindingFlags.Instance);
+                var raise = typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SerialDataReceivedEventArgs) }, null);
+                var args = typeof(SerialDataReceivedEventArgs).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0]
+                    .Invoke(new object[] { SerialData.Chars });
+                new Thread(() =>
+                {
+                    while (!form.IsDisposed)
+                    {
+                        try
+                        {
+                            var p = (SerialPort)port.GetValue(form);
+                            if (p != null && p.IsOpen && p.BytesToRead > 0)
+                                raise.Invoke(p, new[] { args });
+                        }
+                        catch { }
+                        Thread.Sleep(5);
+                    }
+                }) { IsBackground = true }.Start();
+                rig.Open(() =>
+                {
+                    typeof(PrecTempMainForm).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+                    return form;
+                });
+                Assert.Contains("PICO PT-104 found", rig.Get<TextBox>("EventLog").Text);
+                Assert.Equal(10, rig.Grid.Rows.Count);
+                Assert.Equal("0.00", rig.Cell(2, 8));
+                Assert.Equal("25.68", rig.Cell(2, 9));
+                Assert.Equal(12.843, (double)rig.Get<NumericUpDown>("RefTemp").Value, 3);
+                rig.Close();
+                Assert.False(((SerialPort)port.GetValue(form)).IsOpen);
             }
         }
 
