@@ -8,7 +8,6 @@ namespace PrecTempNS
         [STAThread]
         static void Main()
         {
-            Application.EnableVisualStyles();
             Application.Run(new PrecTempMainForm());
         }
     }
