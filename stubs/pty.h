@@ -3,6 +3,7 @@
    at the path the program looks for. The link goes away on SIGTERM or SIGINT. */
 #define _GNU_SOURCE
 #include <fcntl.h>
+#include <sched.h>
 #include <signal.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -37,6 +38,9 @@ static int pty_open(const char *link)
         perror(link);
         exit(1);
     }
+    /* a device answers at once, whatever the host is busy with (needs root; ignored otherwise) */
+    struct sched_param sp = {.sched_priority = 10};
+    sched_setscheduler(0, SCHED_FIFO, &sp);
     signal(SIGTERM, pty_unlink);
     signal(SIGINT, pty_unlink);
     return master;

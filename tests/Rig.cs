@@ -63,14 +63,23 @@ namespace PrecisionTemp.Tests
             Form = create == null ? new PrecTempMainForm() : create();
             closer.Dispose();
             Form.Show();
-            Pump(2000);
+            if (Devices.Count == 0)
+                Pump(2000);
+            else
+            {
+                // the grid shows nothing until channel 1 has 200 samples
+                PumpUntil(() => Cell(2, Grid.Rows.Count - 1) != null, 10000);
+                Pump(500);
+            }
             return Form;
         }
 
-        public static void Pump(int ms)
+        public static void Pump(int ms) => PumpUntil(() => false, ms);
+
+        public static void PumpUntil(Func<bool> done, int ms)
         {
             var watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < ms)
+            while (!done() && watch.ElapsedMilliseconds < ms)
             {
                 Application.DoEvents();
                 Thread.Sleep(2);
