@@ -131,9 +131,7 @@ namespace PrecisionTemp.Tests
             {
                 rig.Open();
                 rig.Codes(1000, 1000, 1000, 1000, 1000, 1000, 1000, 1000);
-                Rig.Pump(300);
-                rig.Click("ResetStoredData");
-                Rig.Pump(1500);
+                rig.ResetData();
                 // Without the reset the smoothing would still lag behind the step.
                 Assert.Equal(Poly(1000).ToString("0.00"), rig.Cell(2, 0));
                 Assert.Equal(rig.Cell(2, 0), rig.Cell(4, 0));
@@ -236,9 +234,7 @@ namespace PrecisionTemp.Tests
                 foreach (int code in new[] { 2600, 1400 })
                 {
                     rig.Codes(code, code, code, code, code, code, code, code);
-                    Rig.Pump(300);
-                    rig.Click("ResetStoredData");
-                    Rig.Pump(1500);
+                    rig.ResetData();
                     Assert.Equal(Poly(code).ToString("0.00"), rig.Cell(2, 0));
                     rig.Get<NumericUpDown>("RefTemp").Value = code == 2600 ? 20 : 40;
                     rig.Click("Calibrate");
@@ -250,9 +246,7 @@ namespace PrecisionTemp.Tests
                 Assert.Equal(m, double.Parse(lines[14]), 4);
                 Assert.Equal(b, double.Parse(lines[15]), 4);
                 rig.Get<CheckBox>("CalMode").Checked = false;
-                Rig.Pump(300);
-                rig.Click("ResetStoredData");
-                Rig.Pump(1500);
+                rig.ResetData();
                 Assert.Equal("40.00", rig.Cell(2, 3));
             }
         }
@@ -268,9 +262,7 @@ namespace PrecisionTemp.Tests
                 // equal dry and wet bulb readings mean saturated air
                 Assert.StartsWith(Poly(2000).ToString("0.0") + "°C\r\n100.0%\r\n", rig.Get<TextBox>("RHIndicator").Text);
                 rig.Codes(2000, 2400, 2000, 2000, 2000, 2000, 2000, 2000);
-                Rig.Pump(300);
-                rig.Click("ResetStoredData");
-                Rig.Pump(1500);
+                rig.ResetData();
                 double rh = double.Parse(rig.Get<TextBox>("RHIndicator").Text.Split('\n')[1].TrimEnd('%', '\r'));
                 Assert.InRange(rh, 50, 99);
             }

@@ -94,6 +94,14 @@ namespace PrecisionTemp.Tests
 
         public void Click(string button) => Get<Button>(button).PerformClick();
 
+        /// <summary>Lets the unit's stand-in send the new codes, then clicks Reset Data and waits for readings.</summary>
+        public void ResetData()
+        {
+            Pump(300);
+            Click("ResetStoredData");
+            Pump(1500);
+        }
+
         /// <summary>Closes the form and stops its timers, which outlive it in this process.</summary>
         public void Close()
         {
