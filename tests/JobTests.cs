@@ -203,24 +203,52 @@ namespace PrecisionTemp.Tests
         [Fact]
         public void Job12_LocationsAndGraphFlagsAreKeptBetweenRuns()
         {
-            var settings = typeof(PrecTempMainForm).Assembly.GetType("PrecisionTemp.Properties.Settings");
-            using (var rig = new Rig(2014001))
+            using (new Rig(2014001))
             {
-                rig.Open();
-                rig.Grid[1, 0].Value = "Inlet";
-                rig.Grid[6, 5].Value = false;
-                rig.Close();
-                // a new run reads the settings from the file again
-                var saved = settings.GetProperty("Default").GetValue(null);
-                settings.GetMethod("Reload").Invoke(saved, null);
-                rig.Open();
-                Assert.Equal("Inlet", rig.Cell(1, 0));
-                Assert.Equal(false, rig.Grid[6, 5].Value);
-                Assert.Equal(true, rig.Grid[6, 4].Value);
-                rig.Click("SaveLocationsButton");
-                Assert.Equal("", rig.Cell(1, 0));
-                rig.Grid[6, 5].Value = true;
+                Run("Inlet", false);
+                Assert.Equal("Inlet False True", Run(null, true));
+                Assert.Equal(" True True", Run(null, true));
             }
+        }
+
+        /// <summary>
+        /// Runs the program as it starts, in a domain of its own with the program's own config: names
+        /// Ch 1's location (null: clicks Clear Locations), sets Ch 3's Graph box and closes the window.
+        /// Tells what Ch 1's location and the Graph boxes of Ch 3 and Ch 4 were at the start.
+        /// </summary>
+        static string Run(string name, bool graph)
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            var domain = AppDomain.CreateDomain("run", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "PrecisionTemp.exe.config") });
+            domain.SetData("name", name);
+            domain.SetData("graph", graph);
+            domain.DoCallBack(EditAndClose);
+            domain.ExecuteAssembly(Path.Combine(bin, "PrecisionTemp.exe"));
+            string seen = (string)domain.GetData("seen");
+            AppDomain.Unload(domain);
+            return seen;
+        }
+
+        static void EditAndClose()
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<PrecTempMainForm>().SingleOrDefault();
+                if (form == null)
+                    return;
+                Application.Idle -= idle;
+                var grid = (DataGridView)typeof(PrecTempMainForm).GetField("TempGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var domain = AppDomain.CurrentDomain;
+                domain.SetData("seen", grid[1, 0].Value + " " + grid[6, 2].Value + " " + grid[6, 3].Value);
+                if (domain.GetData("name") == null)
+                    ((Button)typeof(PrecTempMainForm).GetField("SaveLocationsButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                else
+                    grid[1, 0].Value = domain.GetData("name");
+                grid[6, 2].Value = domain.GetData("graph");
+                form.Close();
+            };
+            Application.Idle += idle;
         }
 
         [Fact]
