@@ -238,11 +238,11 @@ namespace PrecisionTemp.Tests
                 if (form == null)
                     return;
                 Application.Idle -= idle;
-                var grid = (DataGridView)typeof(PrecTempMainForm).GetField("TempGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var grid = Rig.Get<DataGridView>(form, "TempGrid");
                 var domain = AppDomain.CurrentDomain;
                 domain.SetData("seen", grid[1, 0].Value + " " + grid[6, 2].Value + " " + grid[6, 3].Value);
                 if (domain.GetData("name") == null)
-                    ((Button)typeof(PrecTempMainForm).GetField("SaveLocationsButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                    Rig.Get<Button>(form, "SaveLocationsButton").PerformClick();
                 else
                     grid[1, 0].Value = domain.GetData("name");
                 grid[6, 2].Value = domain.GetData("graph");

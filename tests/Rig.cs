@@ -86,7 +86,9 @@ namespace PrecisionTemp.Tests
             }
         }
 
-        public T Get<T>(string field) => (T)typeof(PrecTempMainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        public T Get<T>(string field) => Get<T>(Form, field);
+
+        public static T Get<T>(PrecTempMainForm form, string field) => (T)typeof(PrecTempMainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
         public DataGridView Grid => Get<DataGridView>("TempGrid");
 
