@@ -836,13 +836,12 @@ namespace PrecTempNS
                     tl.B = tl.Ref1 - tl.M * tl.Raw1;
                 }
             }
-            StreamWriter TW = new StreamWriter(@"C:\Users\Owner\Documents\Visual Studio 2008\Projects\PrecisionTemp\PrecisionTemp\CALDATA.txt");
-            for (int i = 0; i < TL.Length; i++)
-            {
-                TW.WriteLine(TL[i].M.ToString("0.00000"));
-                TW.WriteLine(TL[i].B.ToString("0.00000"));
-            }
-            TW.Close();
+            using (StreamWriter TW = new StreamWriter("CALDATA.txt"))
+                for (int i = 0; i < TL.Length; i++)
+                {
+                    TW.WriteLine(TL[i].M.ToString("0.00000"));
+                    TW.WriteLine(TL[i].B.ToString("0.00000"));
+                }
         }
 
         private void CalMode_CheckedChanged(object sender, EventArgs e)
@@ -966,7 +965,7 @@ namespace PrecTempNS
             if (disposing && (components != null))
             {
                 SaveLocations();
-                USBWrite(new byte[1] { 0xC0 });
+                USBWrite(new byte[1] { 0xC1 }); // Turns Relay Off
                 if (PICOSending)
                 {
                     // Setting DataRxOK ends the busy loop in PICOBox_DataReceived before the port

@@ -254,7 +254,7 @@ namespace PrecisionTemp.Tests
         [Fact]
         public void Job13_CalibrationAtTwoReferenceTemperatures()
         {
-            const string file = @"C:\Users\Owner\Documents\Visual Studio 2008\Projects\PrecisionTemp\PrecisionTemp\CALDATA.txt";
+            const string file = "CALDATA.txt";
             using (var rig = new Rig(2014001, "2R5R2R5R2R5R2R5R2R5R2R5R2R5R2R5"))
             {
                 rig.Open();
@@ -391,7 +391,7 @@ namespace PrecisionTemp.Tests
                 rig.Open();
                 rig.Close();
                 Thread.Sleep(200);
-                Assert.Equal(new[] { "C0", "43" }, rig.Log.Skip(rig.Log.Length - 2));
+                Assert.Equal(new[] { "C1", "43" }, rig.Log.Skip(rig.Log.Length - 2)); // relay off, then stop
             }
         }
     }
