@@ -880,7 +880,7 @@ namespace PrecTempNS
 
         }
 
-        private void SaveLocationsButton_Click(object sender, EventArgs e)
+        private void ClearLocationsButton_Click(object sender, EventArgs e)
         {
             for (int i = 0; i < 8; i++)
                 TempGrid[1, i].Value = "";
@@ -1015,7 +1015,7 @@ namespace PrecTempNS
             this.Sample50Hz = new System.Windows.Forms.RadioButton();
             this.Sample60Hz = new System.Windows.Forms.RadioButton();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.button1 = new System.Windows.Forms.Button();
+            this.SampleButton = new System.Windows.Forms.Button();
             this.ResetStoredData = new System.Windows.Forms.Button();
             this.GraphScaleTime = new System.Windows.Forms.NumericUpDown();
             this.label15 = new System.Windows.Forms.Label();
@@ -1054,7 +1054,7 @@ namespace PrecTempNS
             this.label2 = new System.Windows.Forms.Label();
             this.Heating = new System.Windows.Forms.CheckBox();
             this.RHIndicator = new System.Windows.Forms.TextBox();
-            this.SaveLocationsButton = new System.Windows.Forms.Button();
+            this.ClearLocationsButton = new System.Windows.Forms.Button();
             this.ShowHumid = new System.Windows.Forms.CheckBox();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.GraphScaleTime)).BeginInit();
@@ -1110,15 +1110,15 @@ namespace PrecTempNS
             this.panel1.Size = new System.Drawing.Size(89, 54);
             this.panel1.TabIndex = 2;
             // 
-            // button1
+            // SampleButton
             // 
-            this.button1.Location = new System.Drawing.Point(16, 397);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(109, 24);
-            this.button1.TabIndex = 4;
-            this.button1.Text = "Sample (copy)";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.SampleButtonClick);
+            this.SampleButton.Location = new System.Drawing.Point(16, 397);
+            this.SampleButton.Name = "SampleButton";
+            this.SampleButton.Size = new System.Drawing.Size(109, 24);
+            this.SampleButton.TabIndex = 4;
+            this.SampleButton.Text = "Sample (copy)";
+            this.SampleButton.UseVisualStyleBackColor = true;
+            this.SampleButton.Click += new System.EventHandler(this.SampleButtonClick);
             // 
             // ResetStoredData
             // 
@@ -1623,15 +1623,15 @@ namespace PrecTempNS
             this.RHIndicator.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.RHIndicator.Visible = false;
             // 
-            // SaveLocationsButton
+            // ClearLocationsButton
             // 
-            this.SaveLocationsButton.Location = new System.Drawing.Point(176, 684);
-            this.SaveLocationsButton.Name = "SaveLocationsButton";
-            this.SaveLocationsButton.Size = new System.Drawing.Size(106, 23);
-            this.SaveLocationsButton.TabIndex = 24;
-            this.SaveLocationsButton.Text = "Clear Locations";
-            this.SaveLocationsButton.UseVisualStyleBackColor = true;
-            this.SaveLocationsButton.Click += new System.EventHandler(this.SaveLocationsButton_Click);
+            this.ClearLocationsButton.Location = new System.Drawing.Point(176, 684);
+            this.ClearLocationsButton.Name = "ClearLocationsButton";
+            this.ClearLocationsButton.Size = new System.Drawing.Size(106, 23);
+            this.ClearLocationsButton.TabIndex = 24;
+            this.ClearLocationsButton.Text = "Clear Locations";
+            this.ClearLocationsButton.UseVisualStyleBackColor = true;
+            this.ClearLocationsButton.Click += new System.EventHandler(this.ClearLocationsButton_Click);
             // 
             // ShowHumid
             // 
@@ -1650,7 +1650,7 @@ namespace PrecTempNS
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1127, 713);
             this.Controls.Add(this.ShowHumid);
-            this.Controls.Add(this.SaveLocationsButton);
+            this.Controls.Add(this.ClearLocationsButton);
             this.Controls.Add(this.RHIndicator);
             this.Controls.Add(this.Heating);
             this.Controls.Add(this.ControlPoint);
@@ -1680,7 +1680,7 @@ namespace PrecTempNS
             this.Controls.Add(this.label15);
             this.Controls.Add(this.label16);
             this.Controls.Add(this.label1);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.SampleButton);
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.EventLog);
             this.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -1709,7 +1709,7 @@ namespace PrecTempNS
         private RadioButton Sample50Hz;
         private RadioButton Sample60Hz;
         private Panel panel1;
-        private Button button1;
+        private Button SampleButton;
         private Button ResetStoredData;
         private NumericUpDown GraphScaleTime;
         private Label label15;
@@ -1740,7 +1740,7 @@ namespace PrecTempNS
         private Label label2;
         private CheckBox Heating;
         private TextBox RHIndicator;
-        private Button SaveLocationsButton;
+        private Button ClearLocationsButton;
         private DataGridViewTextBoxColumn Ch;
         private DataGridViewTextBoxColumn Loc;
         private DataGridViewTextBoxColumn Current;

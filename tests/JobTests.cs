@@ -103,7 +103,7 @@ namespace PrecisionTemp.Tests
             {
                 rig.Codes(1000, 1100, 1200, 1300, 1400, 1500, 1600, 1700);
                 rig.Open();
-                rig.Click("button1");
+                rig.Click("SampleButton");
                 string text = rig.Get<TextBox>("EventLog").Text;
                 for (int i = 0; i < 8; i++)
                     Assert.Contains("#" + (i + 1) + ": " + Poly(1000 + 100 * i).ToString("0.000"), text);
@@ -242,7 +242,7 @@ namespace PrecisionTemp.Tests
                 var domain = AppDomain.CurrentDomain;
                 domain.SetData("seen", grid[1, 0].Value + " " + grid[6, 2].Value + " " + grid[6, 3].Value);
                 if (domain.GetData("name") == null)
-                    Rig.Get<Button>(form, "SaveLocationsButton").PerformClick();
+                    Rig.Get<Button>(form, "ClearLocationsButton").PerformClick();
                 else
                     grid[1, 0].Value = domain.GetData("name");
                 grid[6, 2].Value = domain.GetData("graph");
