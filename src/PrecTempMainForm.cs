@@ -175,15 +175,13 @@ namespace PrecTempNS
                         // that resistance to degrees C. Mode 0 feeds slot 8 and mode 3 feeds slot
                         // 9.
                         Resistance = CAL[1] * (M[3] - M[2]) / (M[1] - M[0]) / 1000000;
-                        double Res = Resistance; 
-                        Temperature = 0.0009989 * Res * Res + 2.35845287 * Res - 245.83250621; // Quad Fit
+                        Temperature = 0.0009989 * Resistance * Resistance + 2.35845287 * Resistance - 245.83250621; // Quad Fit
                         if (TL[8] != null) UpdateChannel(Temperature, 8);
                     }
                     if (Mode == 3 && Chan == 3)
                     {
                         Resistance = CAL[4] * (M[3] - M[2]) / (M[1] - M[0]) / 1000000;
-                        double Res = Resistance; 
-                        Temperature = 0.0009989 * Res * Res + 2.35845287 * Res - 245.83250621; // Quad Fit
+                        Temperature = 0.0009989 * Resistance * Resistance + 2.35845287 * Resistance - 245.83250621; // Quad Fit
                         if (TL[9] != null)
                         {
                             UpdateChannel(Temperature, 9);
@@ -205,8 +203,7 @@ namespace PrecTempNS
         /// </summary>
         private void Delayms(int DT)
         {
-            Int64 T1;
-            T1 = System.DateTime.Now.Ticks;
+            Int64 T1 = System.DateTime.Now.Ticks;
             do
             {
 
@@ -215,8 +212,7 @@ namespace PrecTempNS
 
         private void SetUpTempLogArray()
         {
-            int i = 0;
-            for (; i < TL.Length; i++)
+            for (int i = 0; i < TL.Length; i++)
                 TL[i] = new TempLog();
 
             if (SerialNo < 2014000)
@@ -232,7 +228,7 @@ namespace PrecTempNS
                 // and so on. At least 16 fields are needed for the 8 channels, otherwise indexing
                 // throws.
                 string[] Info = S.Split('R');
-                for (i = 0; i < 8; i++)
+                for (int i = 0; i < 8; i++)
                 {
                     TL[i].M = Convert.ToDouble(Info[i * 2]);
                     TL[i].B = Convert.ToDouble(Info[i * 2 + 1]);
@@ -287,7 +283,7 @@ namespace PrecTempNS
                 TempGrid[6, i].Value = true; // graph on/off checkbox
                 // Colours are read from CurveList by row index, so there must be at least
                 // TL.Length curves. SetUpMainGraph adds 10.
-                TempGrid[7, i].Value = Z.GraphPane.CurveList[i].Color.Name; ;
+                TempGrid[7, i].Value = Z.GraphPane.CurveList[i].Color.Name;
                 TempGrid[7, i].Style.BackColor = Z.GraphPane.CurveList[i].Color;
             }
             TempGrid[7, 1].Value = "(Yellow)"; // cosmetic - obscure
@@ -448,12 +444,8 @@ namespace PrecTempNS
             double T = USBData;
             if (SerialNo == 2012001)
             {
-                {
-                    double x = T;   // Quartic Fit
-                    T = -1.118969E-14 * x * x * x * x - 2.833069E-11 * x * x * x + 2.856246E-07 * x * x - 0.01014595 * x + 50.61934;
-
-                    return T;
-                }
+                T = -1.118969E-14 * T * T * T * T - 2.833069E-11 * T * T * T + 2.856246E-07 * T * T - 0.01014595 * T + 50.61934; // Quartic Fit
+                return T;
             }
             else if (SerialNo == 2013002)
             {
@@ -646,16 +638,16 @@ namespace PrecTempNS
 
             GraphPane GP = Z.GraphPane;
 
-            LineItem Li1 = GP.AddCurve("", new PointPairList(), Color.Gray, SymbolType.None);
-            LineItem Li2 = GP.AddCurve("", new PointPairList(), Color.DarkGoldenrod, SymbolType.None);
-            LineItem Li3 = GP.AddCurve("", new PointPairList(), Color.Blue, SymbolType.None);
-            LineItem Li4 = GP.AddCurve("", new PointPairList(), Color.Green, SymbolType.None);
-            LineItem Li5 = GP.AddCurve("", new PointPairList(), Color.Orange, SymbolType.None);
-            LineItem Li6 = GP.AddCurve("", new PointPairList(), Color.Red, SymbolType.None);
-            LineItem Li7 = GP.AddCurve("", new PointPairList(), Color.Purple, SymbolType.None);
-            LineItem Li8 = GP.AddCurve("", new PointPairList(), Color.Brown, SymbolType.None);
-            LineItem Li9 = GP.AddCurve("", new PointPairList(), Color.Chocolate, SymbolType.None);
-            LineItem Li10 = GP.AddCurve("", new PointPairList(), Color.Crimson, SymbolType.None);
+            GP.AddCurve("", new PointPairList(), Color.Gray, SymbolType.None);
+            GP.AddCurve("", new PointPairList(), Color.DarkGoldenrod, SymbolType.None);
+            GP.AddCurve("", new PointPairList(), Color.Blue, SymbolType.None);
+            GP.AddCurve("", new PointPairList(), Color.Green, SymbolType.None);
+            GP.AddCurve("", new PointPairList(), Color.Orange, SymbolType.None);
+            GP.AddCurve("", new PointPairList(), Color.Red, SymbolType.None);
+            GP.AddCurve("", new PointPairList(), Color.Purple, SymbolType.None);
+            GP.AddCurve("", new PointPairList(), Color.Brown, SymbolType.None);
+            GP.AddCurve("", new PointPairList(), Color.Chocolate, SymbolType.None);
+            GP.AddCurve("", new PointPairList(), Color.Crimson, SymbolType.None);
 
             GP.Title.Text = "Temperature";
             GP.YAxis.Title.Text = "degC";
